@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Lists achievements as rows under content, ordered finished first, then claimable, then by

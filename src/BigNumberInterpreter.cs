@@ -224,7 +224,8 @@ public class BigNumberInterpreter	{
 		float finalDecimal = 0f;
 
 		if(resultValue < (BigInteger)1000) {
-			finalDecimal = (float)float.Parse( a.GetValue().ToString() ) * b;
+			finalDecimal = ( (float)float.Parse( a.GetValue().ToString() ) + a.GetDecimalValue() ) * b;
+			resultValue = (BigInteger)((int) finalDecimal);
 			finalDecimal %= 1;
 		}
 
@@ -271,8 +272,9 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 3 );
 			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 3 );
 
-			// The remainder is padded to at least three digits and cut to its first three: 1005
-			// gives 1 and 5, which becomes "005" and shows as "1.005k".
+			// In every tier the remainder is zero-padded to the tier's width and cut to its first
+			// three digits: 1005 gives 1 and 5, which becomes "005" and shows as "1.005k", and
+			// 1005000 gives 1 and "005000", shown as "1.005M".
 			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
 		}
 
@@ -282,7 +284,7 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 6 );
 			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 6 );
 
-			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
+			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D6").Substring(0,3) + powerSyllabus;
 		}
 
 		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 9 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 12)   ) {
@@ -291,7 +293,7 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 9 );
 			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 9 );
 
-			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
+			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D9").Substring(0,3) + powerSyllabus;
 		}
 
 		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 12 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 15)   ) {
@@ -300,7 +302,7 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 12 );
 			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 12 );
 
-			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
+			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D12").Substring(0,3) + powerSyllabus;
 		}
 
 		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 15 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 18)   ) {
@@ -309,7 +311,7 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 15 );
 			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 15 );
 
-			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
+			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D15").Substring(0,3) + powerSyllabus;
 		}
 
 		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 18 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 21)   ) {
@@ -318,7 +320,7 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 18 );
 			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 18 );
 
-			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
+			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D18").Substring(0,3) + powerSyllabus;
 		}
 
 		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 21 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 24)   ) {
@@ -327,7 +329,7 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 21 );
 			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 21 );
 
-			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
+			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D21").Substring(0,3) + powerSyllabus;
 		}
 
 		// This tier spans only 10^24 to 10^26. Everything from 10^26 up falls through to XX,
@@ -338,7 +340,7 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 24 );
 			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 24 );
 
-			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
+			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D24").Substring(0,3) + powerSyllabus;
 		}
 
 
@@ -347,7 +349,7 @@ public class BigNumberInterpreter	{
 			BigInteger integerPartValue2 = GetValue() / BigInteger.Pow( (BigInteger)10, 26 );
 			BigInteger decimalPartValue2 = GetValue() % BigInteger.Pow( (BigInteger)10, 26 );
 
-			return integerPartValue2.ToString() + "." + float.Parse( decimalPartValue2.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
+			return integerPartValue2.ToString() + "." + decimalPartValue2.ToString("D26").Substring(0,3) + powerSyllabus;
 	}
 
 	/// <summary>

@@ -35,9 +35,9 @@ public class OnClick : MonoBehaviour {
 		}
 
 		if(Input.GetMouseButtonDown(0)) {
-			// A left click earns coins only in the ingame scene, with no option popup open, and
+			// A left click earns coins only on the center screen, with no option popup open, and
 			// below world height 3.8; clicks higher up are ignored.
-			if(mySwipeManager.currentScene ==  SwipeManager.Scenes.ingame ) {
+			if(mySwipeManager.currentScene ==  SwipeManager.Scenes.CENTER ) {
 				Ray ray = Camera.main.ScreenPointToRay( Input.mousePosition );
 				
 				// Clicked on button that opens new screen.
