@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows and hides the confirm panel; the reset action only closes the panel.
+/// Shows and hides the confirm panel; confirming closes it and resets all progress.
 /// </summary>
 public class PopupResetProgress : MonoBehaviour
 {
@@ -29,5 +29,6 @@ public class PopupResetProgress : MonoBehaviour
     public void ClosePanelAndResetProgress()
     {
         AskPanel.active = false;
+        SaveSystem.instance.ResetData();
     }
 }

@@ -79,6 +79,9 @@ public class SaveSystem : MonoBehaviour
         GameData.instance.myGold = new BigNumberInterpreter();
         PlayerPrefs.SetString("myGoldValue", "0");
         PlayerPrefs.SetString("myGoldDecimal", "0");
+        GameData.instance.totalClicks = 0;
+        GameData.instance.DepositUpgradeLevel = 1;
+        GameData.instance.AddDiamonds(-GameData.instance.myDiamonds);
         GameData.instance.myTicketsInDepo = new BigNumberInterpreter();
         PlayerPrefs.SetString("DepoCurrValue", "0");
         PlayerPrefs.SetString("DepoCurrDecimal", "0");
@@ -93,6 +96,7 @@ public class SaveSystem : MonoBehaviour
         {
             PlayerPrefs.SetInt("AchiveID"+a.ID, 0);
         }
+        AchivmentListAdapter.instance.UpdateList(true);
         PlayerPrefs.Save();
     }
 

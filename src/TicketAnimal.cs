@@ -39,6 +39,7 @@ public class TicketAnimal : TicketAnimalAbstract
     public override void ResetData(){
         base.ResetData();
         PlayerPrefs.SetInt("AnimalTicket"+ID, 0);
+        CheckVisualVersionOfAnime();
     }
     public override void CheckVisualVersionOfAnime(){
         if(AnimalLevel>0){

@@ -52,6 +52,7 @@ public class TicketZoo : TicketZooAbstract
         PlayerPrefs.SetInt("TicketZoo",  1);
         ZooLevel= 1;
         GetMyUpgradeCost();
+        VisualUpdate();
     }
 
     /// <summary>

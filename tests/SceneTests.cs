@@ -17,7 +17,7 @@ public class SceneTests
     }
 
     // What the game printed; each show starts a new part, so part n is what the n-th show printed.
-    static string[] Play(string prefs, string commands)
+    internal static string[] Play(string prefs, string commands)
     {
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
@@ -189,5 +189,36 @@ public class SceneTests
     public void BannerIsRequestedAtStart()
     {
         Assert.Contains("HandleAdLoaded event received", Play(Prefs(), "")[0]);
+    }
+}
+
+public class ResetTests
+{
+    [Fact]
+    public void ConfirmedResetLeavesAFreshGameOnScreenAndInTheSave()
+    {
+        string prefs = Path.GetTempFileName();
+        File.WriteAllLines(prefs, new[] { "myGoldValue=200" });
+        string row = "Canvas/Achievements/Content/AchievementRow(Clone)[0]/Background/ClaimButton";
+        string progress = "click Canvas/Animals/Animal1/BuyButton\nclick Canvas/Zoo/UpgradeButton\nswipe 300 960 700 960\nwait 1\nclick " + row + "\n";
+        string reset = "click Canvas/SettingsButton\nclick Canvas/SettingsBox/ResetButton\nclick Canvas/AskPanel/NoButton\nshow Canvas/Header\nclick Canvas/SettingsBox/ResetButton\nclick Canvas/AskPanel/YesButton\nshow Canvas/\nquit";
+        string[] shows = SceneTests.Play(prefs, progress + reset);
+        string[] next = SceneTests.Play(prefs, "show Canvas/");
+
+        Assert.Contains("Canvas/Header/Diamonds: \"10\"", shows[1]);
+        foreach (string fresh in new[] { shows[2], next[1] })
+        {
+            Assert.Contains("Canvas/Header/Gold: \"0\"", fresh);
+            Assert.Contains("Canvas/Header/Diamonds: \"0\"", fresh);
+            Assert.Contains("Canvas/Animals/Animal1/Level: \"0\"", fresh);
+            Assert.DoesNotContain("Animal1/Visual", fresh);
+            Assert.Contains("Canvas/Zoo/Level: \"1\"", fresh);
+            Assert.Contains("Canvas/Zoo/GoldPerClick: \"+ 1$ per click\"", fresh);
+            Assert.Contains("Canvas/Deposit/UpgradeCost: \"25\"", fresh);
+            Assert.DoesNotContain("AchievementDone", fresh);
+            Assert.DoesNotContain("Canvas/AskPanel", fresh);
+        }
+        Assert.Contains("totalClicks=0", File.ReadAllLines(prefs));
+        Assert.Contains("DepositUpgradeLevel=1", File.ReadAllLines(prefs));
     }
 }
