@@ -6,6 +6,8 @@ public class TutorialScript : MonoBehaviour
 {
     public Text myText;
     public List<Tuts> ListOfTuts = new List<Tuts>();
+    private int currentTuts = 0;
+    private int currentText = 0;
 
     public struct Tuts
     {
@@ -30,14 +32,27 @@ public class TutorialScript : MonoBehaviour
 
 
     }
+    /// <summary>
+    /// Each tap shows the next non-empty page, window after window; past the last page the text
+    /// stays as it is.
+    /// </summary>
     private void Update()
     {
-        int currentText = 0;
         if (Input.GetMouseButtonDown(0))
         {
-
-            currentText++;
-            Debug.Log(ListOfTuts[1].TextList[currentText]);
+            for (; currentTuts < ListOfTuts.Count; currentTuts++, currentText = 0)
+            {
+                List<string> pages = ListOfTuts[currentTuts].TextList;
+                while (currentText < pages.Count)
+                {
+                    string page = pages[currentText++];
+                    if (page.Trim().Length > 0)
+                    {
+                        UpdateText(page);
+                        return;
+                    }
+                }
+            }
         }
     }
 

@@ -222,3 +222,19 @@ public class ResetTests
         Assert.Contains("DepositUpgradeLevel=1", File.ReadAllLines(prefs));
     }
 }
+
+public class TutorialTests
+{
+    [Fact]
+    public void EachTapShowsTheNextPageUpToTheLast()
+    {
+        string tap = "tap 540 1800\n";
+        string[] shows = SceneTests.Play(Path.GetTempFileName(), tap + "show Canvas/Tutorial\n" + string.Concat(Enumerable.Repeat(tap, 4)) + "show Canvas/Tutorial\n"
+            + tap + "show Canvas/Tutorial\n" + string.Concat(Enumerable.Repeat(tap, 4)) + "show Canvas/Tutorial");
+
+        Assert.Contains("Canvas/Tutorial: \" Hello there, fellow human.", shows[1]);
+        Assert.Contains("Canvas/Tutorial: \"Now, swipe to the right, okay?\"", shows[2]);
+        Assert.Contains("Canvas/Tutorial: \" This is the screen where you can buy upgrades", shows[3]);
+        Assert.Contains("Canvas/Tutorial: \" But enough about my human family life.Let’s swipe to the left!\"", shows[4]);
+    }
+}
