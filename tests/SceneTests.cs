@@ -9,7 +9,7 @@ using Xunit;
 // Each job played through the scene of example/, as a player would, on its own PlayerPrefs file.
 public class SceneTests
 {
-    static string Prefs(params string[] lines)
+    internal static string Prefs(params string[] lines)
     {
         string path = Path.GetTempFileName();
         File.WriteAllLines(path, lines);
@@ -197,8 +197,7 @@ public class ResetTests
     [Fact]
     public void ConfirmedResetLeavesAFreshGameOnScreenAndInTheSave()
     {
-        string prefs = Path.GetTempFileName();
-        File.WriteAllLines(prefs, new[] { "myGoldValue=200" });
+        string prefs = SceneTests.Prefs("myGoldValue=200");
         string row = "Canvas/Achievements/Content/AchievementRow(Clone)[0]/Background/ClaimButton";
         string progress = "click Canvas/Animals/Animal1/BuyButton\nclick Canvas/Zoo/UpgradeButton\nswipe 300 960 700 960\nwait 1\nclick " + row + "\n";
         string reset = "click Canvas/SettingsButton\nclick Canvas/SettingsBox/ResetButton\nclick Canvas/AskPanel/NoButton\nshow Canvas/Header\nclick Canvas/SettingsBox/ResetButton\nclick Canvas/AskPanel/YesButton\nshow Canvas/\nquit";
@@ -229,7 +228,7 @@ public class TutorialTests
     public void EachTapShowsTheNextPageUpToTheLast()
     {
         string tap = "tap 540 1800\n";
-        string[] shows = SceneTests.Play(Path.GetTempFileName(), tap + "show Canvas/Tutorial\n" + string.Concat(Enumerable.Repeat(tap, 4)) + "show Canvas/Tutorial\n"
+        string[] shows = SceneTests.Play(SceneTests.Prefs(), tap + "show Canvas/Tutorial\n" + string.Concat(Enumerable.Repeat(tap, 4)) + "show Canvas/Tutorial\n"
             + tap + "show Canvas/Tutorial\n" + string.Concat(Enumerable.Repeat(tap, 4)) + "show Canvas/Tutorial");
 
         Assert.Contains("Canvas/Tutorial: \" Hello there, fellow human.", shows[1]);
