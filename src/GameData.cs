@@ -120,13 +120,14 @@ public class GameData : MonoBehaviour
     }
     /// <summary>
     /// The deposit cap is not saved because IncreaseDeposit rebuilds it from animal production.
-    /// Gold and deposit are each stored as two strings: ToString(true) and the decimal value.
+    /// Gold and deposit are each stored as two strings: ToString(true), or below 1000 the whole part
+    /// alone (ToString(true) rounds 12.96 up to "13"), and the decimal value.
     /// </summary>
     public void saveData(){
-        PlayerPrefs.SetString("myGoldValue", _myGold.ToString(true));
+        PlayerPrefs.SetString("myGoldValue", _myGold.GetValue() < (BigInteger)1000 ? _myGold.GetValue().ToString() : _myGold.ToString(true));
         PlayerPrefs.SetString("myGoldDecimal", _myGold.GetDecimalValue().ToString());
 
-        PlayerPrefs.SetString("DepoCurrValue", _depositCurrentVal.ToString(true));
+        PlayerPrefs.SetString("DepoCurrValue", _depositCurrentVal.GetValue() < (BigInteger)1000 ? _depositCurrentVal.GetValue().ToString() : _depositCurrentVal.ToString(true));
         PlayerPrefs.SetString("DepoCurrDecimal", _depositCurrentVal.GetDecimalValue().ToString());
 
         PlayerPrefs.SetInt("DiamondsAmount", myDiamonds);

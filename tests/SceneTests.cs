@@ -144,6 +144,13 @@ public class SceneTests
         Assert.Contains("Canvas/Zoo/Level: \"2\"", shows[1]);
         Assert.Contains("Canvas/Deposit/Current: \"3.602k\"", shows[1]);
         Assert.Contains("totalClicks=1", File.ReadAllLines(prefs));
+
+        string fraction = Prefs("myGoldValue=12", "myGoldDecimal=0.96", "DepoCurrValue=5", "DepoCurrDecimal=0.96");
+        Play(fraction, "");
+        Assert.Contains("Canvas/Header/Gold: \"13\"", Play(fraction, "show Canvas/Header")[1]);
+        Assert.Contains("myGoldValue=12", File.ReadAllLines(fraction));
+        Assert.Contains("myGoldDecimal=0.96", File.ReadAllLines(fraction));
+        Assert.Contains("DepoCurrValue=5", File.ReadAllLines(fraction));
     }
 
     [Fact]
