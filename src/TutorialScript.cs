@@ -22,8 +22,8 @@ public class TutorialScript : MonoBehaviour
         {
             Debug.LogError("Empty reference");
         }
-        // PlayerPrefs.GetInt returns 0 for a missing key, so the tutorial starts on first run
-        // until "Tutorial" is stored as non-zero.
+        // PlayerPrefs.GetInt returns 0 for a missing key, so the tutorial starts on every run
+        // until it has been read to its end and "Tutorial" is stored as 1.
         if (PlayerPrefs.GetInt("Tutorial") == 0)
         {
             Debug.Log("STARTING TUTORIAL!");
@@ -34,7 +34,7 @@ public class TutorialScript : MonoBehaviour
     }
     /// <summary>
     /// Each tap shows the next non-empty page, window after window; past the last page the text
-    /// stays as it is.
+    /// stays as it is and "Tutorial" is stored as 1.
     /// </summary>
     private void Update()
     {
@@ -53,6 +53,7 @@ public class TutorialScript : MonoBehaviour
                     }
                 }
             }
+            PlayerPrefs.SetInt("Tutorial", 1);
         }
     }
 

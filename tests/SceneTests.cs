@@ -235,12 +235,19 @@ public class TutorialTests
     public void EachTapShowsTheNextPageUpToTheLast()
     {
         string tap = "tap 540 1800\n";
-        string[] shows = SceneTests.Play(SceneTests.Prefs(), tap + "show Canvas/Tutorial\n" + string.Concat(Enumerable.Repeat(tap, 4)) + "show Canvas/Tutorial\n"
+        string prefs = SceneTests.Prefs();
+        SceneTests.Play(prefs, tap);
+        string[] shows = SceneTests.Play(prefs, tap + "show Canvas/Tutorial\n" + string.Concat(Enumerable.Repeat(tap, 4)) + "show Canvas/Tutorial\n"
             + tap + "show Canvas/Tutorial\n" + string.Concat(Enumerable.Repeat(tap, 4)) + "show Canvas/Tutorial");
 
+        Assert.Contains("STARTING TUTORIAL!", shows[0]);
         Assert.Contains("Canvas/Tutorial: \" Hello there, fellow human.", shows[1]);
         Assert.Contains("Canvas/Tutorial: \"Now, swipe to the right, okay?\"", shows[2]);
         Assert.Contains("Canvas/Tutorial: \" This is the screen where you can buy upgrades", shows[3]);
         Assert.Contains("Canvas/Tutorial: \" But enough about my human family life.Let’s swipe to the left!\"", shows[4]);
+
+        string[] next = SceneTests.Play(prefs, tap + "show Canvas/Tutorial");
+        Assert.DoesNotContain("STARTING TUTORIAL!", next[0]);
+        Assert.Contains("Canvas/Tutorial: \"\"", next[1]);
     }
 }
