@@ -148,9 +148,10 @@ public class SceneTests
         string fraction = Prefs("myGoldValue=12", "myGoldDecimal=0.96", "DepoCurrValue=5", "DepoCurrDecimal=0.96");
         Play(fraction, "");
         Assert.Contains("Canvas/Header/Gold: \"13\"", Play(fraction, "show Canvas/Header")[1]);
-        Assert.Contains("myGoldValue=12", File.ReadAllLines(fraction));
-        Assert.Contains("myGoldDecimal=0.96", File.ReadAllLines(fraction));
-        Assert.Contains("DepoCurrValue=5", File.ReadAllLines(fraction));
+        string[] saved = File.ReadAllLines(fraction);
+        Assert.Contains("myGoldValue=12", saved);
+        Assert.Contains("myGoldDecimal=0.96", saved);
+        Assert.Contains("DepoCurrValue=5", saved);
     }
 
     [Fact]
