@@ -166,10 +166,10 @@ public class BigNumberInterpreter	{
 		BigInteger resultValue 	= a.GetValue() - b.GetValue();
 		float finalDecimal 		= 0f;
 
-		// Below 1000 the difference is recomputed in float from the whole parts; operand fractions
-		// take no part in either branch.
+		// Below 1000 the exact difference of the whole parts is carried through float; operand
+		// fractions take no part in either branch.
 		if(resultValue < (BigInteger)1000) {
-			finalDecimal = (float)float.Parse( a.GetValue().ToString() ) - (float) float.Parse( b.GetValue().ToString() );
+			finalDecimal = (float)float.Parse( resultValue.ToString() );
 			resultValue = (BigInteger)((int) finalDecimal);
 			finalDecimal %= 1;
 		}
@@ -219,7 +219,8 @@ public class BigNumberInterpreter	{
 	}
 
 	public static BigNumberInterpreter operator * (BigNumberInterpreter a, float b) {
-		BigInteger resultValue = ( a.GetValue() * (BigInteger)((int) b) );
+		// b counts in hundredths, as in the * above, so 5000 * 1.5 gives 7500.
+		BigInteger resultValue = ( a.GetValue() * ( (BigInteger)100 * (BigInteger)((int) b) + (BigInteger)((int) (100f * (b % 1)) ) ) ) / (BigInteger)100;
 
 		float finalDecimal = 0f;
 
@@ -421,7 +422,7 @@ public class BigNumberInterpreter	{
 			// This suffix is two characters long, and 1000 * 10^23 = 10^26 matches the XX unit
 			// used in ToString.
 			baseString = baseString.Remove(baseString.Length - 2);
-			value = (BigInteger)( (int) (float.Parse( baseString ) * 1000)) * BigInteger.Pow( (BigInteger) 10, 23 );
+			value = (BigInteger)( float.Parse( baseString ) * 1000) * BigInteger.Pow( (BigInteger) 10, 23 );
 			return;
 		}
 

@@ -102,9 +102,10 @@ public class ExpNumber{
         // end.
         float sign = Mathf.Sign(numBase);
         numBase = Mathf.Abs(numBase);
-        // A base over 1000 moves up one group. From units, exponent 1 becomes 3 (+2); from a
-        // group, it goes up by 3.
-        if (numBase > Mathf.Pow(10, 3))
+        // A base over 1000 moves up a group at a time, until it is 1000 or less. From units,
+        // exponent 1 becomes 3 (+2); from a group, it goes up by 3. An infinite base (x / 0) is
+        // left where it is.
+        while (numBase > Mathf.Pow(10, 3) && !float.IsInfinity(numBase))
         {
             numBase *= Mathf.Pow(10, -3);
             if(numExpotent == 1)
@@ -112,7 +113,7 @@ public class ExpNumber{
             else
                 numExpotent += 3;            
         }
-        else if (numBase < 1 && numExpotent >= 3)
+        if (numBase < 1 && numExpotent >= 3)
         {
             numBase *= Mathf.Pow(10, 3);
             if (numExpotent == 3)
@@ -126,7 +127,7 @@ public class ExpNumber{
 
     public double ToDouble()
     {
-        return numBase * Mathf.Pow(10, numExpotent - 1);
+        return numBase * Mathf.Pow(10, numExpotent == 1 ? 0 : numExpotent);
     }
 
     public void Set(float numBase, float numExp)
@@ -169,10 +170,10 @@ public class ExpNumber{
     {
         float tempExp = 1;
 
-        if (a.numExpotent == b.numExpotent && a.numExpotent == 1)
+        if (a.numExpotent == b.numExpotent)
             tempExp = 1;
         else if (a.numExpotent == 1)
-            tempExp = b.numExpotent;
+            tempExp = -b.numExpotent;
         else if (b.numExpotent == 1)
             tempExp = a.numExpotent;
         else
@@ -185,8 +186,9 @@ public class ExpNumber{
         if (a.numExpotent == b.numExpotent)
             return new ExpNumber(a.numBase + b.numBase, a.numExpotent);
 
-        // Rescales the base with the smaller exponent to the larger exponent before combining.
-        float expDiff = a.numExpotent - b.numExpotent;
+        // Rescales the base with the smaller exponent to the larger exponent before combining;
+        // units (exponent 1) count as 10^0.
+        float expDiff = (a.numExpotent == 1 ? 0 : a.numExpotent) - (b.numExpotent == 1 ? 0 : b.numExpotent);
 
         if (expDiff < 0)
         {
@@ -204,7 +206,7 @@ public class ExpNumber{
         if (a.numExpotent == b.numExpotent)
             return new ExpNumber(a.numBase - b.numBase, a.numExpotent);
 
-        float expDiff = a.numExpotent - b.numExpotent;
+        float expDiff = (a.numExpotent == 1 ? 0 : a.numExpotent) - (b.numExpotent == 1 ? 0 : b.numExpotent);
 
         if (expDiff < 0)
         {

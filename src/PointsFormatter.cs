@@ -32,8 +32,8 @@ public class PointsFormatter : MonoBehaviour {
 		ulong beforeComa = 0;
 		
 		
-		if(number >= QUINTILLION * digitsSpace) { 
-			beforeComa 		= number / QUADRILLION;
+		if(number / QUINTILLION >= digitsSpace) { 
+			beforeComa 		= number / QUINTILLION;
 
 			// The quoted '.' is a literal placed before the last three digits as a group mark, not
 			// a decimal point.

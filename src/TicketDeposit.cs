@@ -102,13 +102,12 @@ public class TicketDeposit : MonoBehaviour
     void Update()
     {
         addTicketTimer += Time.deltaTime;
-        // The timer is reset to zero, not reduced by 1, so the time over one second is dropped on
-        // each tick.
+        // The timer is reduced by 1, so the time over one second counts toward the next tick.
         if (addTicketTimer >= 1.0f)
         {
             BigNumberInterpreter valueToAdd = AnimalTicketManager.instance.CountAllAnimalTickets();
             GameData.instance.myTicketsInDepo += valueToAdd;
-            addTicketTimer = 0f;
+            addTicketTimer -= 1f;
         }
 
         LocalTimeTicket -= Time.deltaTime;

@@ -25,6 +25,8 @@ public class NumberTests
         Assert.Equal("360", (new BigNumberInterpreter(0.1f) * 3600f).ToString());
         Assert.Equal("45.6", (BigNumberInterpreter.Pow(5.7f, 1) * 8f).ToString());
         Assert.Equal("2.000M", (new BigNumberInterpreter(2000) * 1000f).ToString());
+        Assert.Equal("7.500k", (new BigNumberInterpreter(5000) * 1.5f).ToString());
+        Assert.Equal("123", (new BigNumberInterpreter(300000123) - new BigNumberInterpreter(300000000)).ToString());
         Assert.True(new BigNumberInterpreter(5.5f) > new BigNumberInterpreter(5));
         Assert.False(new BigNumberInterpreter(5.5f) > 5);
         Assert.True(new BigNumberInterpreter(4) <= new BigNumberInterpreter(4));
@@ -52,6 +54,9 @@ public class NumberTests
         Assert.Equal("3.000XX", huge.ToString());
         huge.LoadFromStringData("3.000XX", "0");
         Assert.Equal(BigInteger.Pow(10, 26) * 3, huge.GetValue());
+        huge = new BigNumberInterpreter(BigInteger.Pow(10, 31) * 25);
+        huge.LoadFromStringData(huge.ToString(), "0");
+        Assert.Equal(BigInteger.Pow(10, 31) * 25, huge.GetValue());
 
         BigNumberInterpreter gold = new BigNumberInterpreter();
         gold.LoadFromStringData(new BigNumberInterpreter(1005000).ToString(true), "0");
@@ -65,6 +70,7 @@ public class NumberTests
     {
         Assert.Equal("200k", new ExpNumber(2, 5).ToString());
         Assert.Equal("2k", new ExpNumber(2000).ToString());
+        Assert.Equal("10M", new ExpNumber(10000000).ToString());
         Assert.Equal("1", new ExpNumber(7, 0).ToString());
         Assert.Equal("500", new ExpNumber(0.5f, 3).ToString());
         Assert.Equal("6M", (new ExpNumber(2, 3) * new ExpNumber(3, 3)).ToString());
@@ -74,6 +80,16 @@ public class NumberTests
         Assert.Equal("1.024k", power.ToString());
         Assert.Equal("1k", power.ToString(true));
         Assert.True(new ExpNumber(1, 6) > new ExpNumber(999, 3));
+    }
+
+    [Fact]
+    public void ExpNumberArithmeticCountsUnitsAsTenToTheZero()
+    {
+        Assert.Equal(2000d, new ExpNumber(2000).ToDouble());
+        Assert.Equal("3", (new ExpNumber(6000) / new ExpNumber(2000)).ToString());
+        Assert.Equal(0.25d, (new ExpNumber(500) / new ExpNumber(2000)).ToDouble(), 5);
+        Assert.Equal("2.005k", (new ExpNumber(5) + new ExpNumber(2000)).ToString());
+        Assert.Equal("-1.995k", (new ExpNumber(5) - new ExpNumber(2000)).ToString());
     }
 
     [Fact]
