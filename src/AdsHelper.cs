@@ -43,18 +43,18 @@ public class AdsHelper : MonoBehaviour
         // Create a smart banner at the bottom of the screen.
         bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
         // Called when an ad request has successfully loaded.
-        (bannerView as BannerView).OnAdLoaded += (HandleAdLoaded);
+        bannerView.OnAdLoaded += HandleAdLoaded;
         // Called when an ad request failed to load.
-        (bannerView as BannerView).OnAdFailedToLoad += (HandleAdFailedToLoad);
+        bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
         // Called when an ad is clicked.
-        (bannerView as BannerView).OnAdOpening += (HandleAdOpened);
+        bannerView.OnAdOpening += HandleAdOpened;
         // Called when the user returned from the app after an ad click.
-        (bannerView as BannerView).OnAdClosed += (HandleAdClosed);
+        bannerView.OnAdClosed += HandleAdClosed;
         // Called when the ad click caused the user to leave the application.
-        (bannerView as BannerView).OnAdLeavingApplication += (HandleAdLeftApplication);
+        bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
 
         // Load the banner with the request.
-        (bannerView as BannerView).LoadAd(CreateAdRequest());
+        bannerView.LoadAd(CreateAdRequest());
     }
 
     // Update is called once per frame

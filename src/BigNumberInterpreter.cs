@@ -18,7 +18,7 @@ public class BigNumberInterpreter	{
 	}
 
 	public BigNumberInterpreter(int value) {
-		this.value = (BigInteger)value;
+		this.value = value;
 	}
 
 	/// <summary>
@@ -26,7 +26,7 @@ public class BigNumberInterpreter	{
 	/// -1.5 gives -1 and -0.5.
 	/// </summary>
 	public BigNumberInterpreter(float value) {
-		this.value = (BigInteger)((int)value);
+		this.value = (int)value;
 		value %= 1;
 		decimalValue = value;
 	}
@@ -58,12 +58,12 @@ public class BigNumberInterpreter	{
 	/// Replaces only the whole part; decimalValue keeps its old value.
 	/// </summary>
 	public void Set( float value ) {
-		this.value = (BigInteger)((int)value);
+		this.value = (int)value;
 	}
 
 	public void SetZero( ) {
-		value = (BigInteger)0;
-		decimalValue = (float)0.0;
+		value = 0;
+		decimalValue = 0f;
 	}
 
 	/// <summary>
@@ -74,7 +74,7 @@ public class BigNumberInterpreter	{
 	public static BigNumberInterpreter Pow(float floatBase, int exponentialVal) {
 		floatBase *= 100;
 
-		BigInteger integerBase = (BigInteger)((int)floatBase);
+		BigInteger integerBase = (int)floatBase;
 		BigInteger bigNumberResultValue = BigInteger.Pow( integerBase, exponentialVal );
 
 		float decimalPartValue = 0f;
@@ -86,12 +86,12 @@ public class BigNumberInterpreter	{
 			BigInteger resultWithZeros = bigNumberResultValue;
 			// The raw power carries 2n decimal digits. Dropping all but the top two leaves the
 			// first two decimals in the last two places.
-			resultWithZeros /= BigInteger.Pow( (BigInteger)10, (2 * exponentialVal - 2) );
-			resultWithZeros %= (BigInteger)100;
+			resultWithZeros /= BigInteger.Pow( 10, (2 * exponentialVal - 2) );
+			resultWithZeros %= 100;
 
-			decimalPartValue = (float)float.Parse( resultWithZeros.ToString() ) / 100f;
+			decimalPartValue = float.Parse( resultWithZeros.ToString() ) / 100f;
 
-			bigNumberResultValue /= BigInteger.Pow( (BigInteger)10, (2 * exponentialVal) );
+			bigNumberResultValue /= BigInteger.Pow( 10, (2 * exponentialVal) );
 		}
 
 
@@ -106,8 +106,8 @@ public class BigNumberInterpreter	{
 
 		// Both operands are expressed in hundredths, with the fraction truncated to two decimals,
 		// so 2.756 counts as 275.
-		BigInteger aValue = (BigInteger)100 * a.GetValue() + (BigInteger)((int) (100f * a.GetDecimalValue()) );
-		BigInteger bValue = (BigInteger)100 * b.GetValue() + (BigInteger)((int) (100f * b.GetDecimalValue()) );
+		BigInteger aValue = 100 * a.GetValue() + (int) (100f * a.GetDecimalValue());
+		BigInteger bValue = 100 * b.GetValue() + (int) (100f * b.GetDecimalValue());
 
 		BigInteger resultValue = aValue * bValue;
 
@@ -115,14 +115,14 @@ public class BigNumberInterpreter	{
 
 		// A product of hundredths is in ten-thousandths, so dividing keeps only the whole part.
 		// Example 2.50 * 3.20: 250 * 320 = 80000, and 80000 / 10000 = 8.
-		resultValue /= (BigInteger)10000;
+		resultValue /= 10000;
 
 		float finalDecimal = 0f;
 
 		// Small results are recomputed in float to recover the fraction.
-		if(resultValue < (BigInteger)1000) {
-			finalDecimal = ( (float)float.Parse( a.GetValue().ToString() ) + a.GetDecimalValue() ) *  ( (float)float.Parse( b.GetValue().ToString() ) + b.GetDecimalValue() ) ;
-			resultValue = (BigInteger)((int) finalDecimal);
+		if(resultValue < 1000) {
+			finalDecimal = ( float.Parse( a.GetValue().ToString() ) + a.GetDecimalValue() ) *  ( float.Parse( b.GetValue().ToString() ) + b.GetDecimalValue() ) ;
+			resultValue = (int) finalDecimal;
 			finalDecimal %= 1;
 		}
 
@@ -137,8 +137,8 @@ public class BigNumberInterpreter	{
 		BigInteger resultValue = a.GetValue() / b.GetValue();
 
 		float finalDecimal = 0f;
-		if(resultValue < (BigInteger)1000) {
-			finalDecimal = (float)float.Parse( a.GetValue().ToString() ) / (float) float.Parse( b.GetValue().ToString() );
+		if(resultValue < 1000) {
+			finalDecimal = float.Parse( a.GetValue().ToString() ) / float.Parse( b.GetValue().ToString() );
 			finalDecimal %= 1;
 		}
 
@@ -154,7 +154,7 @@ public class BigNumberInterpreter	{
 		// Fractions are added separately and their whole part carries, so 0.6 + 0.7 adds 1 and
 		// keeps about 0.3.
 		finalDecimal = a.GetDecimalValue() + b.GetDecimalValue();
-		resultValue += (BigInteger)((int)finalDecimal);
+		resultValue += (int)finalDecimal;
 		finalDecimal %= 1;
 
 		BigNumberInterpreter result = new BigNumberInterpreter( resultValue, finalDecimal);
@@ -168,9 +168,9 @@ public class BigNumberInterpreter	{
 
 		// Below 1000 the exact difference of the whole parts is carried through float; operand
 		// fractions take no part in either branch.
-		if(resultValue < (BigInteger)1000) {
-			finalDecimal = (float)float.Parse( resultValue.ToString() );
-			resultValue = (BigInteger)((int) finalDecimal);
+		if(resultValue < 1000) {
+			finalDecimal = float.Parse( resultValue.ToString() );
+			resultValue = (int) finalDecimal;
 			finalDecimal %= 1;
 		}
 
@@ -220,13 +220,13 @@ public class BigNumberInterpreter	{
 
 	public static BigNumberInterpreter operator * (BigNumberInterpreter a, float b) {
 		// b counts in hundredths, as in the * above, so 5000 * 1.5 gives 7500.
-		BigInteger resultValue = ( a.GetValue() * ( (BigInteger)100 * (BigInteger)((int) b) + (BigInteger)((int) (100f * (b % 1)) ) ) ) / (BigInteger)100;
+		BigInteger resultValue = ( a.GetValue() * ( (BigInteger)100 * (int) b + (int) (100f * (b % 1)) ) ) / 100;
 
 		float finalDecimal = 0f;
 
-		if(resultValue < (BigInteger)1000) {
-			finalDecimal = ( (float)float.Parse( a.GetValue().ToString() ) + a.GetDecimalValue() ) * b;
-			resultValue = (BigInteger)((int) finalDecimal);
+		if(resultValue < 1000) {
+			finalDecimal = ( float.Parse( a.GetValue().ToString() ) + a.GetDecimalValue() ) * b;
+			resultValue = (int) finalDecimal;
 			finalDecimal %= 1;
 		}
 
@@ -239,11 +239,11 @@ public class BigNumberInterpreter	{
 	/// Compares the whole part only, so 5.5 &gt; 5 is false.
 	/// </summary>
 	public static bool operator > (BigNumberInterpreter a, int b) {
-		return a.GetValue() > (BigInteger)b;
+		return a.GetValue() > b;
 	}
 
 	public static bool operator < (BigNumberInterpreter a, int b) {
-		return a.GetValue() < (BigInteger)b;
+		return a.GetValue() < b;
 	}
 
 	// Pair of functions that allows value save
@@ -254,7 +254,7 @@ public class BigNumberInterpreter	{
 		string result = string.Empty;
 		string floatPrecision = "000";
 
-		if(GetValue() < (BigInteger)1000) {
+		if(GetValue() < 1000) {
 			// precision matters only here: "0.#" rounds to one decimal (12.34 shows 12.3), and "0"
 			// rounds to a whole number.
 			if(precision)
@@ -262,16 +262,16 @@ public class BigNumberInterpreter	{
 			else
 				floatPrecision = "0";
 
-			return ((float)float.Parse( GetValue().ToString() ) + GetDecimalValue()).ToString(floatPrecision);
+			return (float.Parse( GetValue().ToString() ) + GetDecimalValue()).ToString(floatPrecision);
 		}
 
 		string powerSyllabus = string.Empty;
 
-		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 3 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 6 )   ) {
+		if(GetValue() >= BigInteger.Pow( 10, 3 )  && GetValue() < BigInteger.Pow( 10, 6 )   ) {
 			powerSyllabus = "k";
 
-			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 3 );
-			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 3 );
+			BigInteger integerPartValue = GetValue() / BigInteger.Pow( 10, 3 );
+			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( 10, 3 );
 
 			// In every tier the remainder is zero-padded to the tier's width and cut to its first
 			// three digits: 1005 gives 1 and 5, which becomes "005" and shows as "1.005k", and
@@ -279,67 +279,67 @@ public class BigNumberInterpreter	{
 			return integerPartValue.ToString() + "." + float.Parse( decimalPartValue.ToString() ).ToString(floatPrecision).Substring(0,3) + powerSyllabus;
 		}
 
-		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 6 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 9)   ) {
+		if(GetValue() >= BigInteger.Pow( 10, 6 )  && GetValue() < BigInteger.Pow( 10, 9)   ) {
 			powerSyllabus = "M";
 
-			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 6 );
-			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 6 );
+			BigInteger integerPartValue = GetValue() / BigInteger.Pow( 10, 6 );
+			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( 10, 6 );
 
 			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D6").Substring(0,3) + powerSyllabus;
 		}
 
-		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 9 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 12)   ) {
+		if(GetValue() >= BigInteger.Pow( 10, 9 )  && GetValue() < BigInteger.Pow( 10, 12)   ) {
 			powerSyllabus = "G";
 
-			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 9 );
-			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 9 );
+			BigInteger integerPartValue = GetValue() / BigInteger.Pow( 10, 9 );
+			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( 10, 9 );
 
 			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D9").Substring(0,3) + powerSyllabus;
 		}
 
-		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 12 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 15)   ) {
+		if(GetValue() >= BigInteger.Pow( 10, 12 )  && GetValue() < BigInteger.Pow( 10, 15)   ) {
 			powerSyllabus = "T";
 
-			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 12 );
-			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 12 );
+			BigInteger integerPartValue = GetValue() / BigInteger.Pow( 10, 12 );
+			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( 10, 12 );
 
 			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D12").Substring(0,3) + powerSyllabus;
 		}
 
-		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 15 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 18)   ) {
+		if(GetValue() >= BigInteger.Pow( 10, 15 )  && GetValue() < BigInteger.Pow( 10, 18)   ) {
 			powerSyllabus = "P";
 
-			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 15 );
-			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 15 );
+			BigInteger integerPartValue = GetValue() / BigInteger.Pow( 10, 15 );
+			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( 10, 15 );
 
 			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D15").Substring(0,3) + powerSyllabus;
 		}
 
-		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 18 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 21)   ) {
+		if(GetValue() >= BigInteger.Pow( 10, 18 )  && GetValue() < BigInteger.Pow( 10, 21)   ) {
 			powerSyllabus = "E";
 
-			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 18 );
-			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 18 );
+			BigInteger integerPartValue = GetValue() / BigInteger.Pow( 10, 18 );
+			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( 10, 18 );
 
 			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D18").Substring(0,3) + powerSyllabus;
 		}
 
-		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 21 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 24)   ) {
+		if(GetValue() >= BigInteger.Pow( 10, 21 )  && GetValue() < BigInteger.Pow( 10, 24)   ) {
 			powerSyllabus = "Z";
 
-			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 21 );
-			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 21 );
+			BigInteger integerPartValue = GetValue() / BigInteger.Pow( 10, 21 );
+			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( 10, 21 );
 
 			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D21").Substring(0,3) + powerSyllabus;
 		}
 
 		// This tier spans only 10^24 to 10^26. Everything from 10^26 up falls through to XX,
 		// counted in units of 10^26.
-		if(GetValue() >= BigInteger.Pow( (BigInteger)10, 24 )  && GetValue() < BigInteger.Pow( (BigInteger)10, 26)   ) {
+		if(GetValue() >= BigInteger.Pow( 10, 24 )  && GetValue() < BigInteger.Pow( 10, 26)   ) {
 			powerSyllabus = "Y";
 
-			BigInteger integerPartValue = GetValue() / BigInteger.Pow( (BigInteger)10, 24 );
-			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( (BigInteger)10, 24 );
+			BigInteger integerPartValue = GetValue() / BigInteger.Pow( 10, 24 );
+			BigInteger decimalPartValue = GetValue() % BigInteger.Pow( 10, 24 );
 
 			return integerPartValue.ToString() + "." + decimalPartValue.ToString("D24").Substring(0,3) + powerSyllabus;
 		}
@@ -347,8 +347,8 @@ public class BigNumberInterpreter	{
 
 			powerSyllabus = "XX";
 
-			BigInteger integerPartValue2 = GetValue() / BigInteger.Pow( (BigInteger)10, 26 );
-			BigInteger decimalPartValue2 = GetValue() % BigInteger.Pow( (BigInteger)10, 26 );
+			BigInteger integerPartValue2 = GetValue() / BigInteger.Pow( 10, 26 );
+			BigInteger decimalPartValue2 = GetValue() % BigInteger.Pow( 10, 26 );
 
 			return integerPartValue2.ToString() + "." + decimalPartValue2.ToString("D26").Substring(0,3) + powerSyllabus;
 	}
@@ -364,7 +364,7 @@ public class BigNumberInterpreter	{
 			baseString = baseString.Remove(baseString.Length - 1);
 			// Multiplying the mantissa by 1000 restores the thousands, keeping only three digits
 			// after the dot: "1.234k" gives 1234.
-			value = (BigInteger)((int)(float.Parse(baseString) * 1000));
+			value = (int)(float.Parse(baseString) * 1000);
 			return;
 		}
 
@@ -372,13 +372,13 @@ public class BigNumberInterpreter	{
 			baseString = baseString.Remove(baseString.Length - 1);
 			// Each later tier adds three more zeros: "1.234M" gives 1234 * 10^3 = 1234000, so
 			// digits below the three shown are lost on a round trip.
-			value = (BigInteger)((int) (float.Parse( baseString ) * 1000)) * BigInteger.Pow( (BigInteger) 10, 3 );
+			value = (int) (float.Parse( baseString ) * 1000) * BigInteger.Pow( 10, 3 );
 			return;
 		}
 
 		if(baseString.Contains("G")) {
 			baseString = baseString.Remove(baseString.Length - 1);
-			value = (BigInteger)( (int) (float.Parse( baseString ) * 1000)) * BigInteger.Pow( (BigInteger) 10, 6 );
+			value = (int) (float.Parse( baseString ) * 1000) * BigInteger.Pow( 10, 6 );
 			return;
 		}
 
@@ -388,7 +388,7 @@ public class BigNumberInterpreter	{
 			Debug.Log("baseString " + baseString);
 			float c = float.Parse(baseString);
 			Debug.Log("after conversion " + c);
-			value = (BigInteger) ( (int) (float.Parse( baseString ) * 1000)) * BigInteger.Pow( (BigInteger) 10, 9 );
+			value = (int) (float.Parse( baseString ) * 1000) * BigInteger.Pow( 10, 9 );
 
 			Debug.Log("value " + value.ToString());
 			return;
@@ -396,25 +396,25 @@ public class BigNumberInterpreter	{
 
 		if(baseString.Contains("P")) {
 			baseString = baseString.Remove(baseString.Length - 1);
-			value = (BigInteger)( (int)(float.Parse( baseString ) * 1000)) * BigInteger.Pow( (BigInteger) 10, 12 );
+			value = (int) (float.Parse( baseString ) * 1000) * BigInteger.Pow( 10, 12 );
 			return;
 		}
 
 		if(baseString.Contains("E")) {
 			baseString = baseString.Remove(baseString.Length - 1);
-			value = (BigInteger)( (int) (float.Parse( baseString ) * 1000)) * BigInteger.Pow( (BigInteger) 10, 15 );
+			value = (int) (float.Parse( baseString ) * 1000) * BigInteger.Pow( 10, 15 );
 			return;
 		}
 
 		if(baseString.Contains("Z")) {
 			baseString = baseString.Remove(baseString.Length - 1);
-			value = (BigInteger)( (int) (float.Parse( baseString ) * 1000)) * BigInteger.Pow( (BigInteger) 10, 18 );
+			value = (int) (float.Parse( baseString ) * 1000) * BigInteger.Pow( 10, 18 );
 			return;
 		}
 
 		if(baseString.Contains("Y")) {
 			baseString = baseString.Remove(baseString.Length - 1);
-			value = (BigInteger)( (int) (float.Parse( baseString ) * 1000)) * BigInteger.Pow( (BigInteger) 10, 21 );
+			value = (int) (float.Parse( baseString ) * 1000) * BigInteger.Pow( 10, 21 );
 			return;
 		}
 
@@ -422,12 +422,12 @@ public class BigNumberInterpreter	{
 			// This suffix is two characters long, and 1000 * 10^23 = 10^26 matches the XX unit
 			// used in ToString.
 			baseString = baseString.Remove(baseString.Length - 2);
-			value = (BigInteger)( float.Parse( baseString ) * 1000) * BigInteger.Pow( (BigInteger) 10, 23 );
+			value = (BigInteger)( float.Parse( baseString ) * 1000) * BigInteger.Pow( 10, 23 );
 			return;
 		}
 
 		// With no suffix the string holds a value under 1000. Its fraction is dropped here because
 		// decimalString supplies it.
-		value = (BigInteger) ((int) float.Parse(baseString) );
+		value = (int) float.Parse(baseString);
 	}
 }

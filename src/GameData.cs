@@ -124,10 +124,10 @@ public class GameData : MonoBehaviour
     /// alone (ToString(true) rounds 12.96 up to "13"), and the decimal value.
     /// </summary>
     public void saveData(){
-        PlayerPrefs.SetString("myGoldValue", _myGold.GetValue() < (BigInteger)1000 ? _myGold.GetValue().ToString() : _myGold.ToString(true));
+        PlayerPrefs.SetString("myGoldValue", _myGold.GetValue() < 1000 ? _myGold.GetValue().ToString() : _myGold.ToString(true));
         PlayerPrefs.SetString("myGoldDecimal", _myGold.GetDecimalValue().ToString());
 
-        PlayerPrefs.SetString("DepoCurrValue", _depositCurrentVal.GetValue() < (BigInteger)1000 ? _depositCurrentVal.GetValue().ToString() : _depositCurrentVal.ToString(true));
+        PlayerPrefs.SetString("DepoCurrValue", _depositCurrentVal.GetValue() < 1000 ? _depositCurrentVal.GetValue().ToString() : _depositCurrentVal.ToString(true));
         PlayerPrefs.SetString("DepoCurrDecimal", _depositCurrentVal.GetDecimalValue().ToString());
 
         PlayerPrefs.SetInt("DiamondsAmount", myDiamonds);

@@ -77,10 +77,10 @@ public abstract class TicketAnimalAbstract : MonoBehaviour
     public bool CheckForNextLevelAvaible(){ 
         if(GameData.instance!=null){
             if(GameData.instance.myGold>= AnimalLevelUpCost){
-                ButtonBuyReference.GetComponent<Image>().color = new Color(GameSettings.instance.BuyAvaible.r,GameSettings.instance.BuyAvaible.g,GameSettings.instance.BuyAvaible.b); ;
+                ButtonBuyReference.GetComponent<Image>().color = new Color(GameSettings.instance.BuyAvaible.r,GameSettings.instance.BuyAvaible.g,GameSettings.instance.BuyAvaible.b);
                 return true;
             }else{
-                ButtonBuyReference.GetComponent<Image>().color = new Color(GameSettings.instance.BuyNotAvailble.r,GameSettings.instance.BuyNotAvailble.g,GameSettings.instance.BuyNotAvailble.b); ;
+                ButtonBuyReference.GetComponent<Image>().color = new Color(GameSettings.instance.BuyNotAvailble.r,GameSettings.instance.BuyNotAvailble.g,GameSettings.instance.BuyNotAvailble.b);
                 return false;
             }
         }else{
@@ -113,13 +113,13 @@ public abstract class TicketAnimalAbstract : MonoBehaviour
         if(level==0)
             return new BigNumberInterpreter();
         if(ID==1)
-            return new BigNumberInterpreter( 0.1f * (float)(level));
+            return new BigNumberInterpreter( 0.1f * level);
         if(ID==2)
-            return new BigNumberInterpreter( 1.0f * (float)(level));
+            return new BigNumberInterpreter( 1.0f * level);
         
         BigNumberInterpreter result = new BigNumberInterpreter();
         result = BigNumberInterpreter.Pow(GameData.instance.COST_ANIMAL_EFFICIENCY_POW, ID-3);
-        result *= (float)(8 * level);
+        result *= 8 * level;
        
         
         return result;

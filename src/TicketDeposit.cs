@@ -162,7 +162,7 @@ public class TicketDeposit : MonoBehaviour
 
     private int GetRandomTicketIndex()
     {
-        return (int)Random.Range(0, TicketObjectList.Length);
+        return Random.Range(0, TicketObjectList.Length);
     }
 
     /// <summary>
@@ -239,7 +239,7 @@ public class TicketDeposit : MonoBehaviour
     public float GetFloatPrecentOfFullJar()
     {
         // An unset maximum gives an empty jar instead of dividing by zero.
-        if (GameData.instance._depositMaxValue.GetValue() == (BigInteger)0)
+        if (GameData.instance._depositMaxValue.GetValue() == 0)
         {
             return 0.0f;
         }
