@@ -47,20 +47,16 @@ public class AnimalTicketManager : MonoBehaviour
     public int GetSumOfAllBoughedAnimals(){
         int sum = 0;
         loadAnimalTicketContainer();
-        int levelValue;
         foreach(GameObject AnimalTicketObject in AnimalTicketContainer){
-            levelValue = AnimalTicketObject.GetComponent<TicketAnimal>().AnimalLevel;
-            sum+= levelValue;
+            sum+= AnimalTicketObject.GetComponent<TicketAnimal>().AnimalLevel;
         }
         return sum;
     }
     public BigNumberInterpreter CountAllAnimalTickets(){
         BigNumberInterpreter sum = new BigNumberInterpreter();
         loadAnimalTicketContainer();
-        BigNumberInterpreter levelValue;
         foreach(GameObject AnimalTicketObject in AnimalTicketContainer){
-            levelValue = AnimalTicketObject.GetComponent<TicketAnimal>().ProductivityTicketsPerSec();
-            sum+= levelValue;
+            sum+= AnimalTicketObject.GetComponent<TicketAnimal>().ProductivityTicketsPerSec();
         }
         return sum;
     }

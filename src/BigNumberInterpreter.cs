@@ -95,9 +95,7 @@ public class BigNumberInterpreter	{
 		}
 
 
-		BigNumberInterpreter finalResult = new BigNumberInterpreter( bigNumberResultValue, decimalPartValue );
-
-		return finalResult;
+		return new BigNumberInterpreter( bigNumberResultValue, decimalPartValue );
 	}
 
 	// Operator overloaders
@@ -126,9 +124,7 @@ public class BigNumberInterpreter	{
 			finalDecimal %= 1;
 		}
 
-		BigNumberInterpreter result = new BigNumberInterpreter( resultValue, finalDecimal);
-
-		return result;
+		return new BigNumberInterpreter( resultValue, finalDecimal);
 	}
 
 	public static BigNumberInterpreter operator / (BigNumberInterpreter a, BigNumberInterpreter b) {
@@ -142,9 +138,7 @@ public class BigNumberInterpreter	{
 			finalDecimal %= 1;
 		}
 
-		BigNumberInterpreter result = new BigNumberInterpreter( resultValue, finalDecimal);
-
-		return result;
+		return new BigNumberInterpreter( resultValue, finalDecimal);
 	}
 
 	public static BigNumberInterpreter operator + (BigNumberInterpreter a, BigNumberInterpreter b) {
@@ -157,9 +151,7 @@ public class BigNumberInterpreter	{
 		resultValue += (int)finalDecimal;
 		finalDecimal %= 1;
 
-		BigNumberInterpreter result = new BigNumberInterpreter( resultValue, finalDecimal);
-
-		return result;
+		return new BigNumberInterpreter( resultValue, finalDecimal);
 	}
 
 	public static BigNumberInterpreter operator - (BigNumberInterpreter a, BigNumberInterpreter b) {
@@ -174,9 +166,7 @@ public class BigNumberInterpreter	{
 			finalDecimal %= 1;
 		}
 
-		BigNumberInterpreter result = new BigNumberInterpreter( resultValue, finalDecimal);
-
-		return result;
+		return new BigNumberInterpreter( resultValue, finalDecimal);
 	}
 
 	// equality
@@ -230,9 +220,7 @@ public class BigNumberInterpreter	{
 			finalDecimal %= 1;
 		}
 
-		BigNumberInterpreter result = new BigNumberInterpreter( resultValue, finalDecimal );
-
-		return result;
+		return new BigNumberInterpreter( resultValue, finalDecimal );
 	}
 
 	/// <summary>
@@ -251,7 +239,6 @@ public class BigNumberInterpreter	{
 	public string ToString(bool precision = true) {
 		// Below 1000 the value prints as a float. From 1000 up, the whole part gets a unit suffix
 		// for each power of 1000, with three digits after the dot and no fraction.
-		string result = string.Empty;
 		string floatPrecision = "000";
 
 		if(GetValue() < 1000) {

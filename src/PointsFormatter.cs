@@ -69,12 +69,9 @@ public class PointsFormatter : MonoBehaviour {
 		}
 		
 		if(number >= 1000) {				// above 1000
-			beforeComa = number;
-			
 			return number.ToString("#'.'##0") + " ";
 		}
 			
-		beforeComa = number;
 		return number.ToString("###0") + " ";
 		
 	}

@@ -57,8 +57,7 @@ public class TicketAnimal : TicketAnimalAbstract
             
         // Affordability was checked against the cached cost, but the charge uses a fresh one. It
         // goes through the myGold setter so the header updates.
-        BigNumberInterpreter MyHolderCost = CalculateUpgradeAnimalLvLCost();
-        GameData.instance.myGold -= MyHolderCost;
+        GameData.instance.myGold -= CalculateUpgradeAnimalLvLCost();
         AnimalLevel++;
         AnimalLevelUpCost = CalculateUpgradeAnimalLvLCost();
 
@@ -76,16 +75,10 @@ public class TicketAnimal : TicketAnimalAbstract
     }
     public override void VisualUpdate(){
         CheckForNextLevelAvaible();
-        BigNumberInterpreter MyHolder = CalculateUpgradeAnimalLvLCost();
-        string MyFormatedNumber = MyHolder.ToString(true);
-        BigNumberInterpreter MyHolderProduction = ProductivityTicketsPerSec();
-        string MyFormatedNumberProduction = MyHolderProduction.ToString(true);
-        BigNumberInterpreter MyHolderNextProduction = ProductivityTicketsPerSec(true);
-        string MyFormatedNumberNextProduction = MyHolderNextProduction.ToString(true);
         
         TextLevel.text = AnimalLevel.ToString();
-        TextUpgradeCost.text = MyFormatedNumber+"$";
-        TextProduction.text = "next level: "+ MyFormatedNumberNextProduction +" tickets/s";
-        TextCurrentProduction.text = "actual income: "+ MyFormatedNumberProduction +" tickets/s";
+        TextUpgradeCost.text = CalculateUpgradeAnimalLvLCost().ToString(true)+"$";
+        TextProduction.text = "next level: "+ ProductivityTicketsPerSec(true).ToString(true) +" tickets/s";
+        TextCurrentProduction.text = "actual income: "+ ProductivityTicketsPerSec().ToString(true) +" tickets/s";
     }
 }

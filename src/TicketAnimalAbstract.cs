@@ -117,8 +117,7 @@ public abstract class TicketAnimalAbstract : MonoBehaviour
         if(ID==2)
             return new BigNumberInterpreter( 1.0f * level);
         
-        BigNumberInterpreter result = new BigNumberInterpreter();
-        result = BigNumberInterpreter.Pow(GameData.instance.COST_ANIMAL_EFFICIENCY_POW, ID-3);
+        BigNumberInterpreter result = BigNumberInterpreter.Pow(GameData.instance.COST_ANIMAL_EFFICIENCY_POW, ID-3);
         result *= 8 * level;
        
         
