@@ -68,7 +68,7 @@ public class PointsFormatter : MonoBehaviour {
 			return beforeComa.ToString("#'.'##0") + "K ";
 		}
 		
-		if(number >= 1000) {				// above 1000
+		if(number >= THOUSAND) {				// above 1000
 			return number.ToString("#'.'##0") + " ";
 		}
 			
