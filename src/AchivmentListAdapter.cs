@@ -151,7 +151,7 @@ public class AchivmentListAdapter : MonoBehaviour
             }
 
             go.transform.SetParent(content, false);
-            AchivmentModelView view = InitializeUnfinishedItemView(go, item);
+            AchivmentModelView view = InitializeItemView(go, item);
             views.Add(view);
         }
 
@@ -161,7 +161,7 @@ public class AchivmentListAdapter : MonoBehaviour
     /// Used for both prefabs; the button is only wired for unfinished rows, which expects child 1
     /// of the row and child 1 of that panel to hold the Button.
     /// </summary>
-    private AchivmentModelView InitializeUnfinishedItemView(GameObject viewGameObject, AchivmentModel item)
+    private AchivmentModelView InitializeItemView(GameObject viewGameObject, AchivmentModel item)
     {
         var view = new AchivmentListAdapter.AchivmentModelView(viewGameObject.transform);
         view.Progress = item.Progress;

@@ -113,20 +113,20 @@ public class GameSoundsSystem : MonoBehaviour
     /// those components.
     /// </summary>
     public void ChangeStatus(bool status){
-        foreach(var Buttons in myButtons){
-            Buttons.GetComponent<AudioSource>().enabled = status;
+        foreach(var button in myButtons){
+            button.GetComponent<AudioSource>().enabled = status;
         }
     }
     /// <summary>
     /// A stored value other than 1 or -1 leaves the button sources untouched.
     /// </summary>
     void CheckButtonStatus(){
-        foreach(var Buttons in myButtons){
+        foreach(var button in myButtons){
             if(mySoundsStatus==-1){
-                Buttons.GetComponent<AudioSource>().enabled = false;
+                button.GetComponent<AudioSource>().enabled = false;
             }
             if(mySoundsStatus==1){
-                Buttons.GetComponent<AudioSource>().enabled = true;
+                button.GetComponent<AudioSource>().enabled = true;
             }
         }
     }

@@ -243,16 +243,16 @@ public class TicketDeposit : MonoBehaviour
         {
             return 0.0f;
         }
-        BigNumberInterpreter br = GameData.instance.myTicketsInDepo / GameData.instance._depositMaxValue;
+        BigNumberInterpreter fillRatio = GameData.instance.myTicketsInDepo / GameData.instance._depositMaxValue;
         // A whole result of 1 returns full; larger whole parts fall through to the decimal part
         // only.
-        if (br.GetValue() == BigInteger.One)
+        if (fillRatio.GetValue() == BigInteger.One)
         {
             return 1.0f;
         }
         else
         {
-            return br.GetDecimalValue();
+            return fillRatio.GetDecimalValue();
         }
     }
 

@@ -67,11 +67,11 @@ public class TutorialScript : MonoBehaviour
     {
         // Each '-' starts a new page. This text begins with '-', so the first page is an empty
         // string.
-        string firstWindowText = "- Hello there, fellow human. How’s the humaning going today? I’m very human myself, thank you. - I see your uncle has died and left you a zoo.Congratulations!Sorry about the uncle though.Us, humans, am I right ? Always dying. - Now, this is the main screen of this human game.When you tap here, you get a dollar.Pretty neat, right ? -Or at least pretty human if I can say so myself. -Now, swipe to the right, okay?";
-        FillData(false, SwipeManager.SwipeDir.down, firstWindowText);
+        string windowText = "- Hello there, fellow human. How’s the humaning going today? I’m very human myself, thank you. - I see your uncle has died and left you a zoo.Congratulations!Sorry about the uncle though.Us, humans, am I right ? Always dying. - Now, this is the main screen of this human game.When you tap here, you get a dollar.Pretty neat, right ? -Or at least pretty human if I can say so myself. -Now, swipe to the right, okay?";
+        FillData(false, SwipeManager.SwipeDir.down, windowText);
 
-        firstWindowText = "- This is the screen where you can buy upgrades and animals. That’s what we humans do, right?- Just today I bought three upgrades for my lovely human wife.And a goat!Or was it a dog ?- But enough about my human family life.Let’s swipe to the left!";
-        FillData(true, SwipeManager.SwipeDir.right, firstWindowText);
+        windowText = "- This is the screen where you can buy upgrades and animals. That’s what we humans do, right?- Just today I bought three upgrades for my lovely human wife.And a goat!Or was it a dog ?- But enough about my human family life.Let’s swipe to the left!";
+        FillData(true, SwipeManager.SwipeDir.right, windowText);
     }
 
     /// <summary>
