@@ -78,7 +78,7 @@ public class TicketDeposit : MonoBehaviour
 
     public void updateUpgradeDeposiotButtonStatus()
     {
-        // Cost grows linearly with level, e.g. base 10 at level 3 needs 30 diamonds.
+        // Cost grows linearly with level, e.g. level 3 needs 3 × 25 = 75 diamonds.
         if (GameData.instance.myDiamonds >= (GameData.instance.BASE_UPGRADE_COST * GameData.instance.DepositUpgradeLevel))
         {
             upgradeDepoDepositButton.interactable = true;
